@@ -14,3 +14,17 @@ public class EnumCategory : MonoBehaviour
         
     }
 }
+
+namespace Bicycle
+{
+    /// <summary>
+    /// The player's heading on the map, read by Bicycle_PlayerCtrl and Bicycle_Coin.
+    /// </summary>
+    public enum PlayerCurrentDirection
+    {
+        up,
+        down,
+        left,
+        right
+    }
+}
