@@ -1,6 +1,7 @@
 // The host's part for the tests: every test starts on an empty scene, and the stand-in's
 // engine state is shared, so the tests run one at a time.
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -24,5 +25,23 @@ public abstract class SceneTest
         {
             Engine.Frame(deltaTime);
         }
+    }
+
+    // What the action writes with Debug.Log, and with Debug.LogError.
+    protected static (string log, string errors) Logged(Action action)
+    {
+        var (log, errors, oldOut, oldError) = (new StringWriter(), new StringWriter(), Console.Out, Console.Error);
+        Console.SetOut(log);
+        Console.SetError(errors);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(oldOut);
+            Console.SetError(oldError);
+        }
+        return (log.ToString(), errors.ToString());
     }
 }
