@@ -115,9 +115,9 @@ public class Bicycle_PlayerCtrl : MonoBehaviour
             return;
         }
 
-        // Steps are checked only on trigger entry, so running out still lets the final move finish
-        // to the next trigger.
-        if (uiCanvas.stepsLeft == 0)
+        // Steps are checked only on reaching a branch, so running out still lets the final move
+        // finish to the next branch.
+        if (uiCanvas.stepsLeft == 0 && collider.tag == "Bicycle_Branch")
         {
             speed = 0;
             Bicycle_TimesUp();

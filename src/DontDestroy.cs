@@ -3,11 +3,10 @@ using UnityEngine.SceneManagement;
 
 public class DontDestroy : MonoBehaviour
 {
-    private DontDestroy instance;
+    private static DontDestroy instance;
 
     /// <summary>
-    /// instance is a per-object field, so it is always null here and the else branch never runs;
-    /// every copy persists across scene loads.
+    /// The first copy persists across scene loads; any later copy destroys its own GameObject.
     /// </summary>
     private void Awake()
     {

@@ -21,12 +21,13 @@ public class GlobalTests : SceneTest
     }
 
     [Fact]
-    public void EveryDontDestroyObjectOutlivesTheScene()
+    public void DontDestroyObjectOutlivesTheSceneAndItsCopyInTheSceneLoadedAgainGoes()
     {
         var first = new GameObject("Keep").AddComponent<DontDestroy>();
-        var second = new GameObject("Keep").AddComponent<DontDestroy>();
         SceneManager.LoadScene("Next");
-        Assert.True(first.gameObject != null && second.gameObject != null);
+        var copy = new GameObject("Keep").AddComponent<DontDestroy>();
+        Assert.True(first.gameObject != null);
+        Assert.True(copy.gameObject == null);
     }
 
     [Fact]
