@@ -277,9 +277,9 @@ public class Bicycle_PlayerCtrl : MonoBehaviour
     /// true picks the clockwise turn from the current heading and false the counter-clockwise; only
     /// nextDirection is set, not the heading itself.
     /// </summary>
-    public void ChangeDirect(bool direction)
+    public void ChangeDirect(bool clockwise)
     {
-        if (direction)
+        if (clockwise)
         {
             switch (currentDirection)
             {
